@@ -21,7 +21,7 @@ public class LocalizationText : MonoBehaviour
         {
             // Needs Localizator.instance to be set up in Awake first, so Start runs after it.
             lozStr = Localizator.instance.GetText(text.text);
-            if(lozStr != " ")
+            if(lozStr != string.Empty)
                 text.text = lozStr;
         }
 

@@ -56,13 +56,14 @@ public class SoundManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Passing true does nothing; only stopping is handled.
+    /// Passing true plays the music while PlayerData.isMusik is on; false stops it.
     /// </summary>
     public static void PlayMusik(bool isPlay)
     {
         if (isPlay)
         {
-
+            if (PlayerData.isMusik)
+                instance.music.Play();
         }
         else
         {

@@ -13,6 +13,7 @@ public class StartGUI : MonoBehaviour {
     public void Start()
     {
         PlayerData.LoadData();
+        SoundManager.PlayMusik(true);
     }
 
     public void OnPlayButton()

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GameTile : MonoBehaviour
+{
+    public int type;
+}
