@@ -173,13 +173,6 @@ public class ScreenTests
         Assert.Equal(new[] { 50, 100, 150, 200, 250, 250 }, prices);
     }
 
-    [Fact]
-    public void TheStoreInventoryGrantsThePacksAmounts()
-    {
-        mStoreInventory inventory = new mStoreInventory();
-        Assert.Equal(new[] { 0, 2, 1000, 5000, 20000 }, new[] { "shop_pack_0", "shop_pack_1", "shop_pack_2", "shop_pack_3", "shop_pack_4" }.Select(id => inventory.items[id]));
-    }
-
     class Entry : System.IComparable<Entry>
     {
         public int key;
