@@ -53,11 +53,14 @@ namespace UnityEngine
             {
                 if (pendingScene != null || invokes.Count > 0 || tickers.Count > 0 || routines.Exists(r => r.timed))
                     return true;
-                foreach (MonoBehaviour mb in Object.FindObjectsOfType<MonoBehaviour>())
-                    if (!mb.started && mb.enabled)
-                        return true;
-                return false;
+                return Array.Exists(Object.FindObjectsOfType<MonoBehaviour>(), ToStart);
             }
+        }
+
+        // Not started yet, and due to start: enabled on an active object, not destroyed.
+        private static bool ToStart(MonoBehaviour mb)
+        {
+            return !mb.started && mb.enabled && !mb.destroyed;
         }
 
         /// <summary>
@@ -72,7 +75,7 @@ namespace UnityEngine
 
             foreach (MonoBehaviour mb in Object.FindObjectsOfType<MonoBehaviour>())
             {
-                if (!mb.started && mb.enabled && !mb.destroyed)
+                if (ToStart(mb))
                 {
                     mb.started = true;
                     Send(mb, "Start");
