@@ -21,7 +21,7 @@ public class LocalizationText : MonoBehaviour
         {
             // Needs Localizator.instance to be set up in Awake first, so Start runs after it.
             lozStr = Localizator.instance.GetText(text.text);
-            if(lozStr != string.Empty)
+            if(!string.IsNullOrEmpty(lozStr))
                 text.text = lozStr;
         }
 
@@ -29,7 +29,7 @@ public class LocalizationText : MonoBehaviour
         if (txt != null)
         {
             lozStr = Localizator.instance.GetText(txt.text);
-            if (lozStr != string.Empty)
+            if (!string.IsNullOrEmpty(lozStr))
                 txt.text = lozStr;
         }        
     }

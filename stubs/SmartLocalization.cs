@@ -33,12 +33,12 @@ namespace SmartLocalization
         }
 
         /// <summary>
-        /// The value for the key in the current language; string.Empty for an unknown key.
+        /// The value for the key in the current language; null for an unknown key.
         /// </summary>
         public string GetTextValue(string key)
         {
             string value;
-            return texts.TryGetValue(key, out value) ? value : string.Empty;
+            return texts.TryGetValue(key, out value) ? value : null;
         }
     }
 }

@@ -124,9 +124,13 @@ public class ScreenTests
         TextMesh unknown = labels.AddComponent<TextMesh>();
         unknown.text = "no such key";
         labels.AddComponent<LocalizationText>();
+        Text unknownText = new GameObject("unknown").AddComponent<Text>();
+        unknownText.text = "no such key";
+        unknownText.gameObject.AddComponent<LocalizationText>();
         Program.Settle();
         Assert.Equal("Play", known.text);
         Assert.Equal("no such key", unknown.text);
+        Assert.Equal("no such key", unknownText.text);
     }
 
     [Fact]
