@@ -33,7 +33,7 @@ public class adMobADS : MonoBehaviour
     {
         EventManager.Unsubscribe(InAppBilling.eBillingDataUpdate, OnBillingDataUpdate);
         if (bannerView != null)
-            bannerView.Hide();
+            bannerView.Destroy();
     }
 
   private void RequestBanner()

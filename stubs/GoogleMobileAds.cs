@@ -48,5 +48,10 @@ namespace GoogleMobileAds.Api
         {
             Console.WriteLine("hide " + name);
         }
+
+        public void Destroy()
+        {
+            Console.WriteLine("destroy " + name);
+        }
     }
 }
