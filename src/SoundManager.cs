@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 public class SoundManager : MonoBehaviour
 {
@@ -42,7 +41,6 @@ public class SoundManager : MonoBehaviour
 
     void OnClickAnyButton(object arg)
     {
-        Button b =(Button)arg;
         PlaySound(buttonClick);
     }
 
