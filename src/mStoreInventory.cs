@@ -11,7 +11,7 @@ public class mStoreInventory
 
 	public const string SHOP_PACK_0_ID = "shop_pack_0";
 	/// <summary>
-	/// Pack 0 grants nothing and pack 1 grants 2, as the dictionary entries repeat.
+	/// Pack 0 grants nothing and pack 1 grants 2.
 	/// </summary>
 	public const int SHOP_PACK_0_COUNT = 0;
 	public const float SHOP_PACK_0_PRICE =  0.99f;
@@ -41,8 +41,8 @@ public class mStoreInventory
 	public mStoreInventory()
 	{
 		items = new Dictionary<string, int>();
-		items.Add(SHOP_PACK_0_ID, 0);
-        items.Add(SHOP_PACK_1_ID, 2);
+		items.Add(SHOP_PACK_0_ID, SHOP_PACK_0_COUNT);
+        items.Add(SHOP_PACK_1_ID, SHOP_PACK_1_COUNT);
         items.Add(SHOP_PACK_2_ID, SHOP_PACK_2_COUNT);
         items.Add(SHOP_PACK_3_ID, SHOP_PACK_3_COUNT);
         items.Add(SHOP_PACK_4_ID, SHOP_PACK_4_COUNT);
