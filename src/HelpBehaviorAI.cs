@@ -86,8 +86,7 @@ public class HelpBehaviorAI : IBaseAI
     }
     #endregion
 
-    #region NEW
-    private List<int> GetTypesList(List<Solution> solutions, int minLebgth)
+    private List<int> GetTypesList(List<Solution> solutions, int minLength)
     {
         List<int> tList = new List<int>();
 
@@ -95,7 +94,7 @@ public class HelpBehaviorAI : IBaseAI
         foreach (Solution s in solutions)
         {
             str += s.type + " " + s.chainLength + ", "; 
-            if ((s.chainLength >= minLebgth) && (!tList.Contains(s.type)))
+            if ((s.chainLength >= minLength) && (!tList.Contains(s.type)))
             {
                 tList.Add(s.type);
             }
@@ -146,7 +145,6 @@ public class HelpBehaviorAI : IBaseAI
 
         return result;
     }
-    #endregion
 
 
 
@@ -174,7 +172,7 @@ public class HelpBehaviorAI : IBaseAI
 		
         List<GridCell> emptyList = Singleton<GameController>.instance.gridAnalyzer.GetEmptyList();
         int index = UnityEngine.Random.Range(0, emptyList.Count);
-        GridCell curCell = emptyList[index];;
+        GridCell curCell = emptyList[index];
         int type = Singleton<RandomeTile>.instance.GetRandomeDType(curCell);
 		
          
