@@ -115,7 +115,7 @@ public class HelpBehaviorAI : IBaseAI
 
         if (tList.Count < 3)
         {
-            List<int> tB = GetTypesList(solutions, 4);
+            List<int> tB = GetTypesList(solutions, minChainSolution);
 
             foreach (int t in tB)
             {
